@@ -262,6 +262,7 @@ public class Activator : MonoBehaviourPun
                 if(inOutCar.inPos.childCount == 1)
                 {
                     inOutCar.controller.enabled = false;
+                    care.ClosePhotonRig(inOutCar.controller.gameObject, true, false);
                 }
                 firstPersonController.enabled = true;
                 carCam.enabled = false;
@@ -281,10 +282,6 @@ public class Activator : MonoBehaviourPun
                // Resets the camera to standing height after the seated view.
                playerRootCam.transform.localPosition = new Vector3(0, 1.3f, 0);
                 cr.state = State.idle;
-                if (inOutCar.inPos.childCount == 1)
-                {
-                    care.ClosePhotonRig(inOutCar.controller.gameObject, true, false);
-                }
                 playerAnim.anim.SetBool("sit", false);
                 care.ClosePhotonRig(PlayerParent.gameObject, false, false);
             }

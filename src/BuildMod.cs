@@ -153,6 +153,7 @@ public class BuildMod : MonoBehaviourPunCallbacks
     /// </summary>
     public void InstantiateObject(int i)
     {
+        constValue = i;
 
         if (groundHitObj.transform.childCount==0)
         {
