@@ -49,6 +49,7 @@ public static class Host
                 break;
             case "show":
                 foreach (var g in Named(w[1])) Show(g);
+                if (!Named(w[1]).Any()) Console.WriteLine($"{w[1]}: none");
                 break;
             default:
                 Engine.Frame(w.Where(k => !k.Contains('=')).Select(Enum.Parse<KeyCode>).ToList(),

@@ -63,7 +63,13 @@ namespace UnityEngine
                 g.comps.Add(n);
                 map[c] = n;
             }
-            foreach (var k in src.transform.kids) Clone(k.gameObject, map).transform.SetParent(g.transform, false);
+            foreach (var k in src.transform.kids)
+            {
+                // Linked directly: the copy wakes only once all of it is remapped.
+                var kid = Clone(k.gameObject, map).transform;
+                kid.p = g.transform;
+                g.transform.kids.Add(kid);
+            }
             return g;
         }
 
