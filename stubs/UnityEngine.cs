@@ -29,7 +29,7 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
 
         public static T FindAnyObjectByType<T>() where T : Object =>
-            Engine.all.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>().FirstOrDefault();
+            Engine.Live<T>().FirstOrDefault();
 
         // Clones the object with its children and components; references inside the copy point at the copy.
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -187,6 +187,7 @@ namespace UnityEngine
         static bool loading;
         public static int frame;
         public static IEnumerable<GameObject> objects => all;
+        internal static IEnumerable<T> Live<T>() => all.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>();
 
         /// <summary>Empties the scene and starts loading a new one: no Awake until Loaded.</summary>
         public static void Reset()
@@ -351,7 +352,7 @@ namespace UnityEngine
     public static class Physics
     {
         static IEnumerable<Collider> Live() =>
-            Engine.all.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<Collider>().Where(c => c.enabled);
+            Engine.Live<Collider>().Where(c => c.enabled);
 
         // Nearest box ahead within maxDistance; a box holding the origin is not hit.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -400,14 +401,15 @@ namespace UnityEngine
         internal static void Step()
         {
             var cols = Live().ToList();
-            foreach (var body in Engine.all.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<Rigidbody>().ToList())
+            var bodies = cols.ToDictionary(c => c, Body);
+            foreach (var body in Engine.Live<Rigidbody>().ToList())
             {
                 if (body.isKinematic) continue;
                 if (body.useGravity) body.velocity.y -= 9.81f * Time.deltaTime;
                 Vector3 old = body.transform.position;
                 body.transform.position = old + body.velocity * Time.deltaTime;
                 var own = body.GetComponent<Collider>();
-                if (own != null && own.enabled && !own.isTrigger && cols.Any(c => !c.isTrigger && Body(c) == null && Overlap(own, c)))
+                if (own != null && own.enabled && !own.isTrigger && cols.Any(c => !c.isTrigger && bodies[c] == null && Overlap(own, c)))
                 {
                     body.transform.position = old;
                     body.velocity = Vector3.zero;
@@ -418,7 +420,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider a = cols[i], b = cols[j];
-                    Rigidbody ra = Body(a), rb = Body(b);
+                    Rigidbody ra = bodies[a], rb = bodies[b];
                     if ((a.isTrigger || b.isTrigger) && (ra != null || rb != null) && ra != rb && Overlap(a, b)) now.Add((a, b));
                 }
             Engine.Touch(now);
