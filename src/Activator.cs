@@ -53,9 +53,9 @@ public class Activator : MonoBehaviourPun
     {
 
       
-        // Runs before the raycast so the same E press that leaves a car is handled while state is
-        // still inCar; CarIn requires idle, so it cannot re-enter in that frame.
-        carOut();
+        // A frame in the car ends after carOut, so the E press that leaves the car cannot reach
+        // CarIn through the raycast below and re-enter it in the same frame.
+        if (cr.state == State.inCar) { carOut(); return; }
 
         // Range is 6 units and only layers in layerMask count; hitSomeOne is set only for the five
         // tags below, and is cleared only when the ray hits nothing.
@@ -242,9 +242,10 @@ public class Activator : MonoBehaviourPun
                     carCam.car = hit.collider.GetComponent<InOutCar>().controller.transform;
                     cr.state = State.inCar;
                     care.PickObj(hit.collider.GetComponent<InOutCar>().inPos2.gameObject, PlayerParent,false);
-                    // In the second seat the player mesh is hidden and the car controller stays
-                    // disabled, so a passenger cannot steer.
+                    // In the second seat the player mesh is hidden, walking is off and the car
+                    // controller stays disabled, so a passenger cannot steer or walk off.
                     care.OpenCloseGameoject(playerMesh,false);
+                    firstPersonController.enabled = false;
                     carCam.enabled = true;
             }
 
@@ -258,8 +259,8 @@ public class Activator : MonoBehaviourPun
             
             if (Input.GetKeyDown(KeyCode.E))
             {
-                // Driving is stopped only when this player is the one child in the driver seat.
-                if(inOutCar.inPos.childCount == 1)
+                // Driving is stopped only when this player is the one in the driver seat.
+                if(PlayerParent.transform.parent == inOutCar.inPos)
                 {
                     inOutCar.controller.enabled = false;
                     care.ClosePhotonRig(inOutCar.controller.gameObject, true, false);

@@ -112,23 +112,28 @@ public class NewAnimSystem : MonoBehaviourPunCallbacks
         
         if (Input.GetKey(KeyCode.LeftShift))
         {
-            // Sprint needs Shift together with a movement key. It sets speed 7 and clears the
-            // crouch flag.
+            // Sprint needs Shift together with a movement key. It sets speed 7 and stands a
+            // crouching player up.
             if (Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.A) ||
                 Input.GetKey(KeyCode.D))
             {
                 anim.SetBool("sprint", true);
+                if (anim.GetBool("crouch"))
+                {
+                    anim.SetBool("stand", true);
+                    camParent.DOLocalMoveY(1.3f, 0.2f);
+                }
                 anim.SetBool("crouch", false);
                 FirstPersonController.walkSpeed=7f;
             }
         }
         
         // Releasing Shift, or having all four direction flags false, ends sprint and sets speed
-        // back to 4.
+        // back to 4, or to 3 while crouching.
         if (Input.GetKeyUp(KeyCode.LeftShift) || (anim.GetBool("forward")==false && anim.GetBool("back")==false && anim.GetBool("left")==false && anim.GetBool("right")==false))
         {
             anim.SetBool("sprint", false);
-            FirstPersonController.walkSpeed=4f;
+            FirstPersonController.walkSpeed=anim.GetBool("crouch") ? 3f : 4f;
         }
         
         // The jump flag mirrors the controller's grounded state every frame.

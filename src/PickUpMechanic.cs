@@ -17,6 +17,7 @@ public class PickUpMechanic : MonoBehaviourPunCallbacks
     public GameObject[] plateSlots;
     public bool stackObj;
     public bool stackFull;
+    bool stackOpening;
     public NewAnimSystem playerAnim;
     private void Awake()
     {
@@ -140,7 +141,7 @@ public class PickUpMechanic : MonoBehaviourPunCallbacks
             care.DropObj(logPos.GetChild(0).gameObject,"Log");
             care.Fling(tempRb, flingCam.gameObject);
         }
-        if (cr.state==State.pickPlate && !stackObj)
+        if (cr.state==State.pickPlate && !stackObj && !stackOpening)
         {
             StartCoroutine(PlateStackOpen());
         }
@@ -152,6 +153,7 @@ public class PickUpMechanic : MonoBehaviourPunCallbacks
     /// </summary>
     IEnumerator PlateStackOpen()
     {
+        stackOpening = true;
         for (int i = 0; i < plateSlots.Length; i++)
         {
             if (plateSlots[i].transform.childCount == 1)
@@ -184,5 +186,6 @@ public class PickUpMechanic : MonoBehaviourPunCallbacks
         yield return new WaitForFixedUpdate();
         care.CreateObjWithParent(plateSlots[0].transform.parent.gameObject, plateSlots[0].transform.parent.gameObject, "StackParent",hand.rotation);
         stackFull = false;
+        stackOpening = false;
     }
 }

@@ -61,10 +61,8 @@ public class PlayerData : MonoBehaviour
     void Awake()
     {
 
-        // A FlexibleColorPicker must exist in the scene. It starts with the body material's
-        // colour, before the saved data is loaded.
+        // A FlexibleColorPicker must exist in the scene.
         flexibleColorPicker = FindAnyObjectByType<FlexibleColorPicker>();
-        flexibleColorPicker.color = body.color;
 
         // Loading must run before the material writes below so saved colours replace the
         // materials' current ones. With no file, the serialized field values are applied instead.
@@ -75,6 +73,8 @@ public class PlayerData : MonoBehaviour
         shirt.color = shirtColor;
         pants.color = pantsColor;
         shoes.color = shoesColor;
+        // The picker starts with the body colour as loaded, which FixedUpdate then keeps.
+        flexibleColorPicker.color = body.color;
     }
 
     /// <summary>
@@ -503,7 +503,8 @@ public class PlayerData : MonoBehaviour
 
     
     /// <summary>
-    /// Replaces the whole jsonF file under Application.dataPath. typeValue is not stored.
+    /// Replaces the whole jsonF file under Application.persistentDataPath, which stays writable on
+    /// every platform. typeValue is not stored.
     /// </summary>
     public void SaveJsonData()
     {
@@ -519,7 +520,7 @@ public class PlayerData : MonoBehaviour
 
         // Pretty-printed JSON. Colors are written as r, g, b and a fields.
         string json = JsonUtility.ToJson(data, true);
-        System.IO.File.WriteAllText(Application.dataPath + "/jsonF", json);
+        System.IO.File.WriteAllText(Application.persistentDataPath + "/jsonF", json);
 
     }
 
@@ -529,7 +530,7 @@ public class PlayerData : MonoBehaviour
     /// </summary>
     public void LoadJsonData()
     {
-        string path = Application.dataPath + "/jsonF";
+        string path = Application.persistentDataPath + "/jsonF";
 
         if (System.IO.File.Exists(path))
         {

@@ -41,6 +41,7 @@ public class SnapManager : MonoBehaviour
             // Starting at infinity means the first collider always wins. Later ones win only when
             // strictly closer.
             float mindis = Mathf.Infinity;
+            buildMod.snapObj = null;
 
             foreach(Collider col in colliders){
 

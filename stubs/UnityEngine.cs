@@ -530,7 +530,7 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>A writable folder; the host may point it elsewhere.</summary>
-        public static string dataPath = AppContext.BaseDirectory;
+        public static string persistentDataPath = AppContext.BaseDirectory;
     }
 
     public static class Resources

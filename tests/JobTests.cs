@@ -99,8 +99,9 @@ public class JobTests : Play
         var car = O("Car").transform;
         Assert.Equal(.6f, car.position.z, 3);
         Assert.Equal(car.position.z - 6, O("CarCam").transform.position.z, 3);
-        Do("", "E");
+        Do("look 6.4 1.5 1.1", "E"); // from Exit1 this view rests on the car door
         Assert.Null(ParentOf("Player"));
+        Assert.Equal(State.idle, PlayerState);
         Assert.Equal(O("Exit1").transform.position.ToString(), O("Player").transform.position.ToString());
         Assert.True(car.GetComponent<Rigidbody>().isKinematic);
         Assert.False(Of<Rigidbody>("Player").isKinematic);
@@ -143,6 +144,8 @@ public class JobTests : Play
         Assert.Equal(3, fpc.walkSpeed);
         Hold("W", 15);
         Assert.Equal(.57f, O("CamParent").transform.localPosition.y, 3);
+        Do("");
+        Assert.Equal(3, fpc.walkSpeed);
         Do("W LeftControl");
         Assert.True(anim.GetBool("stand"));
         Assert.Equal(4, fpc.walkSpeed);
@@ -186,7 +189,7 @@ public class JobTests : Play
     [Fact]
     public void Creator_paints_and_picks_parts_and_the_next_start_loads_the_look()
     {
-        Do("click Creator changeType true", "click ColorPicker color 1,0,0,1", "", "click Creator GetGander true", "wait 20");
+        Do("click ColorPicker color 0,1,0,1", "", "click Creator changeType true", "click ColorPicker color 1,0,0,1", "", "click Creator GetGander true", "wait 20");
         var d = Of<PlayerData>("Creator");
         Assert.Equal(new Color(1, 0, 0, 1), d.hair.color);
         Assert.Equal(1, d.hairValue);
@@ -202,6 +205,7 @@ public class JobTests : Play
         d = Of<PlayerData>("Creator");
         Assert.Equal(1, d.hairValue);
         Assert.Equal(new Color(1, 0, 0, 1), d.hairColor);
+        Assert.Equal(new Color(0, 1, 0, 1), d.body.color);
         Assert.True(O("FemaleHair2").activeSelf);
     }
 

@@ -11,7 +11,7 @@ public abstract class Play
 {
     protected Play()
     {
-        Application.dataPath = Directory.CreateTempSubdirectory().FullName;
+        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         Scene.Build();
     }
 

@@ -48,13 +48,19 @@ public class RuleTests : Play
     }
 
     [Fact]
-    public void A_taken_driver_seat_sends_the_player_to_seat_two()
+    public void A_taken_driver_seat_sends_the_player_to_seat_two_and_the_driver_keeps_the_car()
     {
         Of<EmptyAreaCheck>("Seat1").inSide = true;
-        Do("look CarDoor", "E");
+        new GameObject("Driver").transform.parent = O("Seat1").transform;
+        Of<Rigidbody>("Car").isKinematic = false;
+        Do("look CarDoor", "E", "W", "W");
         Assert.Equal("Seat2", ParentOf("Player"));
+        Assert.Equal(O("Seat2").transform.position.ToString(), O("Player").transform.position.ToString());
         Assert.False(O("PlayerMesh").activeSelf);
         Assert.False(Of<ArcadeVehicleController>("Car").enabled);
+        Do("E");
+        Assert.Null(ParentOf("Player"));
+        Assert.False(Of<Rigidbody>("Car").isKinematic);
     }
 
     [Fact]
