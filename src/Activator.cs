@@ -74,7 +74,7 @@ public class Activator : MonoBehaviourPun
             }
             if (hit.collider.CompareTag("CanDestroy"))
             {
-                DestyorObj(hit);
+                DestroyObj(hit);
                 hitSomeOne = true;
             }
             if ( hit.collider.CompareTag("Cutter"))
@@ -145,10 +145,10 @@ public class Activator : MonoBehaviourPun
         playerAnim.hit = false;
     }
 
-    void DestyorObj(RaycastHit hit)
+    void DestroyObj(RaycastHit hit)
     {
         // Unlike CutTree there is no inAction check here, so holding the button can start several
-        // DestyorObj1 coroutines.
+        // DestroyObjAfterSwing coroutines.
         if (cr.state == State.destroy)
         {
             Outline o=hit.collider.GetComponent<Outline>();
@@ -159,12 +159,12 @@ public class Activator : MonoBehaviourPun
                 hit.collider.GetComponent<TreeManager>().ChangeMyTag();
                 playerAnim.hit = true;
                 inAction = true;
-                StartCoroutine(DestyorObj1(hit));
+                StartCoroutine(DestroyObjAfterSwing(hit));
             }
         }
     }
 
-    IEnumerator DestyorObj1(RaycastHit hit)
+    IEnumerator DestroyObjAfterSwing(RaycastHit hit)
     {
         yield return new WaitForSeconds(.5f);
         hit.collider.GetComponent<TreeManager>().CutTree();
@@ -244,7 +244,7 @@ public class Activator : MonoBehaviourPun
                     care.PickObj(hit.collider.GetComponent<InOutCar>().inPos2.gameObject, PlayerParent,false);
                     // In the second seat the player mesh is hidden, walking is off and the car
                     // controller stays disabled, so a passenger cannot steer or walk off.
-                    care.OpenCloseGameoject(playerMesh,false);
+                    care.OpenCloseGameObject(playerMesh,false);
                     firstPersonController.enabled = false;
                     carCam.enabled = true;
             }
@@ -279,7 +279,7 @@ public class Activator : MonoBehaviourPun
                     }
                 }
 
-                care.OpenCloseGameoject(playerMesh.gameObject, true);
+                care.OpenCloseGameObject(playerMesh.gameObject, true);
                // Resets the camera to standing height after the seated view.
                playerRootCam.transform.localPosition = new Vector3(0, 1.3f, 0);
                 cr.state = State.idle;

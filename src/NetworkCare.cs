@@ -116,12 +116,12 @@ public class NetworkCare : MonoBehaviourPun
         Obj(obj).transform.SetParent(Obj(parent).transform);
     }
 
-    public void OpenCloseGameoject(GameObject obj, bool active)
+    public void OpenCloseGameObject(GameObject obj, bool active)
     {
-        SendAll("OpenCloseGameojectRPC", ID(obj), active);
+        SendAll("OpenCloseGameObjectRPC", ID(obj), active);
     }
     [PunRPC]
-    void OpenCloseGameojectRPC(int obj, bool active)
+    void OpenCloseGameObjectRPC(int obj, bool active)
     {
         Obj(obj).SetActive(active);
     }

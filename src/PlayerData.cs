@@ -276,9 +276,9 @@ public class PlayerData : MonoBehaviour
     /// Right and left button handler. For type 0 it toggles gender. For hair and shirts it steps
     /// the index in the chosen direction with wraparound.
     /// </summary>
-    public void GetGander(bool isRigt)
+    public void GetGander(bool isRight)
     {
-        isRightButton = isRigt;
+        isRightButton = isRight;
         
         switch (typeValue)
         {
