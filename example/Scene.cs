@@ -104,7 +104,7 @@ public static class Scene
         var player = Make("Player", null, 0, 0, 0, "Player", PlayerLayer).Body().With<Animator>()
             .With<FirstPersonController>(f => f.enabled = false);
         player.GetComponent<Rigidbody>().useGravity = false;
-        player.Box(.8f, 2, .8f, true).GetComponent<Collider>().center = new Vector3(0, 1, 0);
+        player.Box(.8f, 2, .8f, true).GetComponent<Collider>().center = Vector3.up;
         var camParent = Make("CamParent", player, 0, 1.3f, 0, "Untagged", PlayerLayer);
         var cam = Camera = Make("Camera", camParent, 0, 0, .55f, "Untagged", PlayerLayer).View();
         var hand = Make("Hand", player, .5f, .6f, .4f).View();

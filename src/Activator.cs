@@ -59,7 +59,7 @@ public class Activator : MonoBehaviourPun
 
         // Range is 6 units and only layers in layerMask count; hitSomeOne is set only for the five
         // tags below, and is cleared only when the ray hits nothing.
-        if (Physics.Raycast(HitCam.position, HitCam.transform.forward, out hit, 6, layerMask) && photonView.IsMine)
+        if (Physics.Raycast(HitCam.position, HitCam.forward, out hit, 6, layerMask) && photonView.IsMine)
         {
             if (hit.collider.CompareTag("Door"))
             {
@@ -279,12 +279,12 @@ public class Activator : MonoBehaviourPun
                     }
                 }
 
-                care.OpenCloseGameObject(playerMesh.gameObject, true);
+                care.OpenCloseGameObject(playerMesh, true);
                // Resets the camera to standing height after the seated view.
-               playerRootCam.transform.localPosition = new Vector3(0, 1.3f, 0);
+               playerRootCam.localPosition = new Vector3(0, 1.3f, 0);
                 cr.state = State.idle;
                 playerAnim.anim.SetBool("sit", false);
-                care.ClosePhotonRig(PlayerParent.gameObject, false, false);
+                care.ClosePhotonRig(PlayerParent, false, false);
             }
         }
     }

@@ -41,7 +41,7 @@ public class BuildMod : MonoBehaviourPunCallbacks
 	void HandleInput()
 	{
 
-        if (Physics.Raycast(HitCam.position, HitCam.transform.forward, out hit, 15, groundMask))
+        if (Physics.Raycast(HitCam.position, HitCam.forward, out hit, 15, groundMask))
         {
 
             // While snapObj is set, the ground snap is skipped so something else can position the
@@ -145,7 +145,7 @@ public class BuildMod : MonoBehaviourPunCallbacks
 
 	void ReplaceObject(string s)
 	{
-        care.CreateObj(groundHitObj.gameObject, s,putVector);
+        care.CreateObj(groundHitObj, s,putVector);
 	}
     /// <summary>
     /// Swaps the local preview for the piece at index i, loaded from Resources by name; the holder

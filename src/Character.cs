@@ -32,7 +32,7 @@ public class Character : MonoBehaviourPunCallbacks
     {
         if (other.CompareTag("pickuble")){ care.PushObject(Vector3.up, other.gameObject); 
 		}
-        if (other.CompareTag("Platform")){ care.PlatformUp(parent.gameObject, other.transform.gameObject);
+        if (other.CompareTag("Platform")){ care.PlatformUp(parent.gameObject, other.gameObject);
 		}
 
 	

@@ -38,11 +38,11 @@ public class NCharacterSetup : MonoBehaviourPun
     {
         camRoot.SetActive(false);
         fpc.enabled=false;
-        playerCam.transform.SetParent(t);
-        playerCam.transform.DOLocalMove(new Vector3(1.783f, 0, 0), 0.4f);
+        playerCam.SetParent(t);
+        playerCam.DOLocalMove(new Vector3(1.783f, 0, 0), 0.4f);
         // This quaternion is about -90° yaw, which makes the camera face the anchor from its local
         // +X offset.
-        playerCam.transform.DOLocalRotateQuaternion(new Quaternion(-1.04308114e-07f, -0.7071069f, -1.11758695e-07f, 0.70710677f),.4f);
+        playerCam.DOLocalRotateQuaternion(new Quaternion(-1.04308114e-07f, -0.7071069f, -1.11758695e-07f, 0.70710677f),.4f);
         Cursor.lockState = CursorLockMode.None;
         Cursor.visible = true;
     }

@@ -13,7 +13,7 @@ public class followwer : MonoBehaviour
     {
         if (isCar)
         {
-            transform.transform.parent = null;
+            transform.parent = null;
         }
     }
     private void Update()
